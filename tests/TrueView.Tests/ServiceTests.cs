@@ -60,6 +60,7 @@ public class ServiceTests
     public void AddonRefusesAnEmptyKeyAndAMissingModule()
     {
         Assert.Throws<InvalidOperationException>(() => new Addon(ModulePath, ""));
+        Assert.DoesNotContain("talvavel.dll", File.ReadAllText("/proc/self/maps"));
         Assert.Throws<DllNotFoundException>(() => new Addon(ModulePath + ".missing", "trueview"));
     }
 }

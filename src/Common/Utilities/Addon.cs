@@ -24,8 +24,16 @@ class Addon : IDisposable
         _key = key;
         _module = new Module(path);
         // Init also runs here, so a failing init or a missing export makes the constructor throw
-        // before the exit hooks are added.
-        Init();
+        // before the exit hooks are added; the module is freed before the exception leaves.
+        try
+        {
+            Init();
+        }
+        catch
+        {
+            _module.Dispose();
+            throw;
+        }
         Subscribe();
     }
 
