@@ -89,10 +89,10 @@ class Supervisor : IDisposable
         Application.Current.DispatcherUnhandledException += HandleDispatcherException;
         TaskScheduler.UnobservedTaskException += HandleTaskException;
 
-        // If another process already holds a mutex with this name, spawn is false and startup
+        // If another process already holds a mutex with this name, createdNew is false and startup
         // stops with LocalException before any component starts.
-        _mutex = new Mutex(true, _appId, out bool spawn);
-        if (!spawn)
+        _mutex = new Mutex(true, _appId, out bool createdNew);
+        if (!createdNew)
         {
             throw new LocalException("Another instance is already running.");
         }
