@@ -121,18 +121,18 @@ class Addon : IDisposable
         // Two-call size exchange. The first call passes no buffer and must report a non-zero
         // needed size. The second passes a builder of that capacity, with the capacity as size. If
         // the first call reports 40, a capacity-40 builder goes in with size 40.
-        nuint size = UIntPtr.Zero;
+        nuint size = 0;
         int status = function.Invoke(null, ref size);
-        if (status < 0 || size == UIntPtr.Zero)
+        if (status < 0 || size == 0)
         {
             throw new InvalidOperationException("Identify failed");
         }
 
         var builder = new StringBuilder((int)size);
-        size = (UIntPtr)builder.Capacity;
+        size = (nuint)builder.Capacity;
 
         status = function.Invoke(builder, ref size);
-        if (status < 0 || size == UIntPtr.Zero)
+        if (status < 0 || size == 0)
         {
             throw new InvalidOperationException("Identify failed");
         }
